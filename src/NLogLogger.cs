@@ -6,6 +6,7 @@
  */
 using System;
 using EPiServer.Logging;
+using static NLog.ILoggerExtensions;
 
 
 namespace Obrarix.Episerver.Logging.NLog
