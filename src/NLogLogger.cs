@@ -54,7 +54,7 @@ namespace Obrarix.Episerver.Logging.NLog
                 {
                     try
                     {
-                        //(step 1) formats the content using the given formatter func
+                        // formats the content using the given formatter func
                         message = messageFormatter(state, exception);
                     }
                     catch (Exception)
@@ -68,7 +68,7 @@ namespace Obrarix.Episerver.Logging.NLog
                 // and a null state with a null exception leaves the text null.
                 if (string.IsNullOrWhiteSpace(message))
                 {
-                    // (step 2) formatter yielded empty string, falling back to the state text or the exception message. 
+                    // formatter yielded empty string, falling back to the state text or the exception message. 
                     message = state?.ToString() ?? exception?.Message;
                 }
 
