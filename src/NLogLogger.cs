@@ -49,7 +49,7 @@ namespace Obrarix.Episerver.Logging.NLog
             // runs only when NLog invokes it.
             _logger.Log(nlogLevel, exception, () =>
             {
-                var message = default(string);
+                string message = null;
                 if (messageFormatter != null)
                 {
                     try
